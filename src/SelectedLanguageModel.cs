@@ -38,13 +38,11 @@ namespace CriteriaPack.SelectedLanguageCriterion
         {
             // Each enabled language becomes one item whose value is its LanguageID, the string
             // SelectedLanguage stores; the query runs only when the caller enumerates the list.
-            var list = LanguageBranch.ListEnabled().Select(l => new SelectListItem()
+            return LanguageBranch.ListEnabled().Select(l => new SelectListItem()
             {
                 Value = l.LanguageID,
                 Text = l.Name
             });
-
-            return list;
         }
     }
 }
